@@ -24,11 +24,9 @@ namespace NoahSystemCS_SharedLib
                 // SHA-512 always gives 64 bytes, so the Base64 result is always 88 characters. No
                 // salt is used here, so the same password always yields the same string, which can
                 // then be checked against the salted server hash.
-                System.Security.Cryptography.SHA512Cng hash = new System.Security.Cryptography.SHA512Cng();
-                Byte[] output = hash.ComputeHash(System.Text.Encoding.UTF8.GetBytes(password));
-                string send = System.Convert.ToBase64String(output);
-
-                return send;
+                SHA512Cng hash = new SHA512Cng();
+                Byte[] output = hash.ComputeHash(Encoding.UTF8.GetBytes(password));
+                return Convert.ToBase64String(output);
         }
         /// <summary>
         /// This function create server hash

@@ -38,7 +38,7 @@ namespace NoahSystemCS_SharedLib
             // entries should keep their index.
             DefaultUserRoles    = new Noah4UserRole[3];
             //Full access
-            DefaultUserRoles[0] = ReturnUserRole(RoleID.Administrator,(string.Empty) ,UserRights.All);
+            DefaultUserRoles[0] = ReturnUserRole(RoleID.Administrator, string.Empty, UserRights.All);
 
             //NO access to user management functions
             UserRights userRights = UserRights.SetUserPassword            |
@@ -120,7 +120,7 @@ namespace NoahSystemCS_SharedLib
             /// </summary>
             public static Patient CreatePatientFronNoah4Patientobject(Noah4Patient patient)
             {
-                Patient pat = new Patient()
+                return new Patient()
                 {
                     CreatedBy = patient.CreatedBy,
                     ID = patient.ID,
@@ -154,10 +154,7 @@ namespace NoahSystemCS_SharedLib
                     Other1 = patient.Other1,
                     Other2 = patient.Other2,
                     LastModifiedDate = patient.LastModifiedDate
-
                 };
-
-                return pat;
             }
             /// <summary>
             /// Get C# object
@@ -283,7 +280,7 @@ namespace NoahSystemCS_SharedLib
                 // The initials search runs first, so running out of initials throws even when the
                 // login already exists. An existing login returns null instead of creating a
                 // duplicate, and callers must handle null.
-                if (UsersExist(loginName, users) == true)
+                if (UsersExist(loginName, users))
                 {
                     log4net.l.log.WarnFormat("Util.CreateNoah4ServiceAppUser: User exist {0}, this is not an error but suspicious", loginName);
                     return null;

@@ -110,10 +110,9 @@ namespace NoahSystemCS_SharedLib
         public bool RequireExportPassword;
         public bool RequireExportNote;
         /// <summary>
-        /// This default matches Util.DefaultUserID. The two values are separate, so changing one
-        /// means changing the other.
+        /// Defaults to Util.DefaultUserID.
         /// </summary>
-        public int DefaultUserID = 8;
+        public int DefaultUserID = Util.DefaultUserID;
         public bool SaveData;
         /// <summary>
         /// The user and role arrays travel with the settings but are not copied by the Util

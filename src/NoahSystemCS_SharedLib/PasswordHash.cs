@@ -56,6 +56,7 @@ namespace NoahSystemCS_SharedLib
             else
             {
                 // Any other version is rejected rather than hashed with undefined parameters.
+                csprng.Dispose();
                 throw new ArgumentOutOfRangeException("version");
             }
 
@@ -64,6 +65,7 @@ namespace NoahSystemCS_SharedLib
             // A fresh salt is drawn on every call, so two hashes of the same password differ.
             // Compare them through ValidatePassword, never by string equality.
             csprng.GetBytes(salt);
+            csprng.Dispose();
 
             // Hash the password and encode the parameters
             byte[] hash = PBKDF2(password, salt, pbkdf2_iterations, hash_byte_size);
@@ -181,9 +183,11 @@ namespace NoahSystemCS_SharedLib
         {
             // This constructor encodes the password as UTF-8 and uses HMAC-SHA1 as the PRF.
             // Changing either would stop existing stored hashes from validating.
-            Rfc2898DeriveBytes pbkdf2 = new Rfc2898DeriveBytes(password, salt);
-            pbkdf2.IterationCount = iterations;
-            return pbkdf2.GetBytes(outputBytes);
+            using (Rfc2898DeriveBytes pbkdf2 = new Rfc2898DeriveBytes(password, salt))
+            {
+                pbkdf2.IterationCount = iterations;
+                return pbkdf2.GetBytes(outputBytes);
+            }
         }
 
         /// <summary>
